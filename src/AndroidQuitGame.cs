@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AndroidQuitGame : MonoBehaviour {
+
+	private void OnClick () {
+		Application.Quit();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CallUrl : MonoBehaviour {
+	public string url = "http://";
+
+	private void OnClick () {
+		Application.OpenURL(url);
+	}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class InstantiateNguiSet : MonoBehaviour {
+    private GameObject uiRoot;
+	public bool usePositionFixed;
+	public float positionX;
+	public float positionY;
+	public float positionZ;
+	public bool useRotationFixed;
+	public float rotationX;
+	public float rotationY;
+	public float rotationZ;
+    public string setParent = "UI Root";
+    public bool useScaleFixed = true;
+	public float scaleX = 1;
+	public float scaleY = 1;
+	public float scaleZ = 1;
+	
+	private void Start () {
+		uiRoot = GameObject.Find(setParent);
+		transform.parent = uiRoot.transform;
+
+		if(usePositionFixed){
+			transform.localPosition = new Vector3(positionX,positionY,positionZ);
+		}
+		if(useRotationFixed){
+			transform.localRotation = Quaternion.Euler(rotationX,rotationY,rotationZ);
+		}
+		if(useScaleFixed){
+			transform.localScale = new Vector3(scaleX,scaleY,scaleZ);   
+		}
+	}
+}
