@@ -99,8 +99,7 @@ public class MinionAI06 : MonoBehaviour
         // the countdown.
         boxCollider2D.enabled = false;
         minionRigidbody2D.velocity = Vector2.zero;
-        // Fixed at 2 seconds; setExplosionReady is not read here.
-        yield return new WaitForSeconds(2f);
+        yield return new WaitForSeconds(setExplosionReady);
         Explosion();
     }
 

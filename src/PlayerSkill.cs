@@ -43,15 +43,6 @@ public class PlayerSkill : MonoBehaviour {
 			setLv1Cooldown = 70;
 		else if (PlayerPrefs.GetInt ("Skill_" + setPlayerNumber) == 8)
 			setLv1Cooldown = 60;
-		
-		// Levels 2, 4 and 6 get an extra cut, giving 95, 85 and 50 seconds; level 6 ends below
-		// level 7's 70.
-		if (PlayerPrefs.GetInt ("Skill_" + setPlayerNumber) == 2)
-			setLv1Cooldown = setLv1Cooldown - 15;
-		if (PlayerPrefs.GetInt ("Skill_" + setPlayerNumber) == 4)
-			setLv1Cooldown = setLv1Cooldown - 15;
-		if (PlayerPrefs.GetInt ("Skill_" + setPlayerNumber) == 6)
-			setLv1Cooldown = setLv1Cooldown - 30;
 	}
 	
 	void Update ()

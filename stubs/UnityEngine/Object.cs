@@ -144,11 +144,9 @@ namespace UnityEngine
 			{
 				if (!go.activeInHierarchy || go.name != parts[parts.Length - 1]) continue;
 				Transform t = go.transform.parent;
-				bool ok = true;
-				for (int i = parts.Length - 2; i >= 0 && ok; i--, t = t.parent)
-					ok = t != null && t.name == parts[i];
-				if (ok && fromRoot && t != null) ok = false;
-				if (ok) return go;
+				int i = parts.Length - 2;
+				for (; i >= 0 && t != null && t.name == parts[i]; i--) t = t.parent;
+				if (i < 0 && !(fromRoot && t != null)) return go;
 			}
 			return null;
 		}

@@ -64,7 +64,8 @@ namespace UnityEngine
 				{
 					Collider2D a = colliders[i], b = colliders[j];
 					if (a.gameObject == b.gameObject) continue;
-					if (a.GetComponentInParent<Rigidbody2D>() == null && b.GetComponentInParent<Rigidbody2D>() == null) continue;
+					Rigidbody2D ra = a.GetComponentInParent<Rigidbody2D>(), rb = b.GetComponentInParent<Rigidbody2D>();
+					if (ra == rb) continue;
 					if (Overlap(a, b)) now.Add((a, b));
 				}
 			foreach ((Collider2D a, Collider2D b) in now)
