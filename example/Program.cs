@@ -12,6 +12,8 @@ public static class Program
 		float limit = args.Length > 0 ? float.Parse(args[0]) : 130;
 		Host.prefsPath = "PlayerPrefs.prefs";
 		PlayGamesPlatform.savedGamesPath = "SavedGames.saves";
+		Host.screenWidth = 720;
+		Host.screenHeight = 1280;
 		Host.systemLanguage = SystemLanguage.English;
 		Host.version = typeof(Program).Assembly.GetName().Version.ToString(3);
 		Scenes.Install();
@@ -32,8 +34,9 @@ public static class Program
 			Bosses(seen);
 			Attack();
 		}
-		Console.WriteLine("[round] " + (GameControl.enemyTimer < 0 ? "crystal broken" : "time limit") + " after " + played.ToString("F1") + " s, score " + GameControl.score + ", diamonds " + GameControl.getDiamond);
-		if (GameControl.enemyTimer >= 0) GameControl.crystalHP = 0;
+		// Past the limit the player stops tapping, and the enemies soon break the crystal.
+		for (int i = 0; i < 600 && GameControl.enemyTimer >= 0; i++) Host.Run(0.1f);
+		Console.WriteLine("[round] over after " + played.ToString("F1") + " s of play: score " + GameControl.score + ", diamonds " + GameControl.getDiamond);
 		Host.Run(3);
 
 		UICamera.Click(GameObject.Find("/UI Root/UI GameOver(Clone)/Menu"));
