@@ -41,11 +41,16 @@ namespace DG.Tweening {
 		}
 	}
 
-	// Lerps localScale to its target.
+	// Lerps localScale to its target, from the value it finds at its first update.
 	class ScaleTweener : Tweener {
 		internal Vector3 from, to;
+		bool started;
 
 		internal override void Apply (float t) {
+			if (!started) {
+				started = true;
+				from = target.localScale;
+			}
 			target.localScale = t >= 1f ? to : from + (to - from) * t;
 		}
 	}
@@ -60,7 +65,7 @@ namespace DG.Tweening {
 		}
 
 		public static Tweener DOScale (this Transform t, Vector3 endValue, float duration) {
-			ScaleTweener tw = new ScaleTweener { target = t, duration = duration, from = t.localScale, to = endValue };
+			ScaleTweener tw = new ScaleTweener { target = t, duration = duration, to = endValue };
 			DOTween.Add (tw);
 			return tw;
 		}

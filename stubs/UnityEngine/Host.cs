@@ -78,11 +78,8 @@ namespace UnityEngine
 		// Drops every object, invoke, coroutine, tween, record and in-memory pref.
 		public static void Reset()
 		{
-			foreach (GameObject go in live) go.destroyed = true;
-			live.Clear();
+			DropScene();
 			destroyQueue.Clear();
-			coroutines.Clear();
-			invokes.Clear();
 			prefabs.Clear();
 			loads.Clear();
 			sounds.Clear();
@@ -94,7 +91,6 @@ namespace UnityEngine
 			Time.timeScale = 1;
 			Time.time = Time.unscaledTime = 0;
 			Input.Clear();
-			Physics2D.contacts.Clear();
 			PlayerPrefs.Drop();
 			DG.Tweening.DOTween.ResetStandIn();
 			UICamera.ResetStandIn();
@@ -105,12 +101,21 @@ namespace UnityEngine
 		// Drops the current scene's objects and builds the named one through the hook.
 		public static void LoadScene(string scene)
 		{
-			foreach (GameObject go in live) go.destroyed = true;
+			DropScene();
+			if (sceneLoader != null) sceneLoader(scene);
+		}
+
+		static void DropScene()
+		{
+			foreach (GameObject go in live)
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
 			live.Clear();
 			coroutines.Clear();
 			invokes.Clear();
 			Physics2D.contacts.Clear();
-			if (sceneLoader != null) sceneLoader(scene);
 		}
 
 		// A prefab for a Resources path: an object that is not in the scene.
