@@ -358,7 +358,7 @@ namespace UnityEngine
 			map[src.transform] = go.transform;
 			for (int i = 1; i < src.components.Count; i++)
 			{
-				Component c = (Component)Activator.CreateInstance(src.components[i].GetType(), true);
+				Component c = Create(src.components[i].GetType());
 				c.gameObject = go;
 				go.components.Add(c);
 				map[src.components[i]] = c;
@@ -369,6 +369,17 @@ namespace UnityEngine
 				cc.transform.parent = go.transform;
 			}
 			return go;
+		}
+
+		// A new component; as Unity's serializer does, a script's serialized strings start empty, not null.
+		internal static Component Create(Type type)
+		{
+			Component c = (Component)Activator.CreateInstance(type, true);
+			if (type.Assembly != typeof(Host).Assembly)
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					if (f.FieldType == typeof(string) && f.GetValue(c) == null && (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null))
+						f.SetValue(c, "");
+			return c;
 		}
 
 		static void AddLive(GameObject go)

@@ -93,7 +93,7 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
 		{
-			Component c = (Component)Activator.CreateInstance(type, true);
+			Component c = Host.Create(type);
 			c.gameObject = this;
 			components.Add(c);
 			if (live && activeInHierarchy) Host.Awake(c);
