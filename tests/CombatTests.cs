@@ -283,4 +283,48 @@ public class CombatTests : World
 		Assert.Equal(2, GameControl.score);
 		Assert.Equal(1, Count("Minion07Explosion(Clone)"));
 	}
+
+	[Fact]
+	public void LaterBossesAttackAndPayTheirTrophies()
+	{
+		PlayerControl p = Live();
+		SignIn();
+		GameControl.crystalHP = 99;
+		GameObject fire = Host.NewPrefab("Particle/Enemy/Boss03/Boss03AttackFire", "Fire");
+		Boss03Attack ba = fire.AddComponent<Boss03Attack>();
+		GameObject[] o = new GameObject[5];
+		for (int i = 0; i < 5; i++) o[i] = Scenes.Make("o" + i, fire, null, false);
+		ba.obj01 = o[0]; ba.obj02 = o[1]; ba.obj03 = o[2]; ba.obj04 = o[3]; ba.obj05 = o[4];
+		ba.setStandby = 0.5f; ba.setInterval = 0.2f;
+		GameObject gun = Host.NewPrefab("Particle/Enemy/Boss04/Boss04Gun", "Gun");
+		gun.AddComponent<BoxCollider2D>().size = new Vector2(6, 12);
+		gun.AddComponent<Boss04Laser>();
+		Resources.Load<GameObject>("Enemy/boss02").GetComponent<MinionAI03>().setHp = 1;
+		Resources.Load<GameObject>("Enemy/boss03").GetComponent<BossAI03>().setHp = 1;
+		Resources.Load<GameObject>("Enemy/boss04").GetComponent<BossAI04>().setHp = 1;
+		Kill("Enemy/boss02", 2, "ACHIEVEMENT_ID_BOSS_02", () => { });
+		Kill("Enemy/boss03", 3, "YOUR_ACHIEVEMENT_ID_BOSS03", () => Assert.True(Object.FindObjectOfType<Boss03Attack>().obj05.activeSelf));
+		PlayerCombo.combo = 5;
+		Kill("Enemy/boss04", 4, "ACHIEVEMENT_ID_BOSS_04", () =>
+		{
+			Assert.Equal(0, PlayerCombo.combo);
+			Assert.True(p.freezingTime > 0);
+			Assert.Equal(1, Count("Boss04Fire(Clone)"));
+		});
+	}
+
+	// Spawns a boss, checks it mid-attack, then kills it in its damage window.
+	static void Kill(string path, int trophy, string id, System.Action midAttack)
+	{
+		GameObject b = Spawn(path, 0, 0);
+		Run(3);
+		Assert.True(b);
+		midAttack();
+		GameObject h = Hit(b.transform.position.x, b.transform.position.y, "SkillDestroy");
+		for (int i = 0; i < 1200 && b; i++) Host.Frame();
+		Assert.False(b);
+		Assert.Equal(trophy, GameControl.getTrophy);
+		Assert.True(PlayGamesPlatform.achievements.ContainsKey(id));
+		Object.Destroy(h);
+	}
 }
