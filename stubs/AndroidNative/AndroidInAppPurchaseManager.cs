@@ -58,37 +58,15 @@ public class AndroidInventory {
 }
 
 // One shared instance per type, made on first use.
-public static class SA_Singleton<T> where T : new() {
-	private static T _instance;
-	private static bool _made;
+public static class SA_Singleton<T> where T : class, new() {
+	static T instance;
 
 	public static T Instance {
-		get {
-			if (!_made) {
-				_instance = new T();
-				_made = true;
-				SA_SingletonReset.clears.Add(Drop);
-			}
-			return _instance;
-		}
+		get { return instance ?? (instance = new T()); }
 	}
 
-	private static void Drop () {
-		_instance = default(T);
-		_made = false;
-	}
-}
-
-// Lets ResetStandIn drop every SA_Singleton instance made so far.
-internal static class SA_SingletonReset {
-	public static List<Action> clears = new List<Action>();
-
-	public static void DropAll () {
-		List<Action> all = new List<Action>(clears);
-		clears.Clear();
-		foreach (Action a in all) {
-			a();
-		}
+	internal static void Drop () {
+		instance = null;
 	}
 }
 
@@ -160,7 +138,7 @@ public class AndroidInAppPurchaseManager {
 
 	// Host reset: owned products, the singleton, dialogs, shares, storeFails and every event subscriber.
 	public static void ResetStandIn () {
-		SA_SingletonReset.DropAll();
+		SA_Singleton<AndroidInAppPurchaseManager>.Drop();
 		storeFails = false;
 		ActionProductPurchased = null;
 		ActionProductConsumed = null;

@@ -24,15 +24,12 @@ namespace GooglePlayGames.BasicApi
 	// Where an open reads from (the stand-in has one store, so every source reads it).
 	public enum DataSource
 	{
-		ReadCacheOrNetwork,
-		ReadNetworkOnly
+		ReadCacheOrNetwork
 	}
 
 	// How a conflict between two copies is settled (the stand-in keeps one copy, so none arise).
 	public enum ConflictResolutionStrategy
 	{
-		UseLongestPlaytime,
-		UseOriginal,
-		UseUnmerged
+		UseLongestPlaytime
 	}
 }
