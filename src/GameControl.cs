@@ -202,9 +202,7 @@ public class GameControl : MonoBehaviour {
 		}
 	}
 
-	// Creates a prefab where it was saved, as a plain Instantiate would.
 	void Spawn (string path) {
-		GameObject prefab = Resources.Load<GameObject> (path);
-		Instantiate (prefab, prefab.transform.position, prefab.transform.rotation);
+		Instantiate (Resources.Load<GameObject> (path));
 	}
 }
