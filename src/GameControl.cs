@@ -45,16 +45,9 @@ public class GameControl : MonoBehaviour {
 	/// </summary>
 	void Awake () {
 		enemyTimer = -1;
-		crystalHP = 1;
-		score = 0;
-		getDiamond = 0;
-		noDiamond = false;
-		allMinionIsDead = false;
-		getTrophy = 0;
+		ClearRound ();
 		playerAttack = false;
-		tapCount = 0;
 		colorStyle = 0;
-		PlayerCombo.combo = 0;
 
 		// A fresh install plays the first character.
 		if (PlayerPrefs.GetInt ("CurrentPlayer") == 0)
@@ -106,15 +99,7 @@ public class GameControl : MonoBehaviour {
 
 	void StartRound () {
 		doStartGame = false;
-		score = 0;
-		getDiamond = 0;
-		getTrophy = 0;
-		tapCount = 0;
-		PlayerCombo.combo = 0;
-		noDiamond = false;
-		allMinionIsDead = false;
-		// One hit on the crystal ends the round.
-		crystalHP = 1;
+		ClearRound ();
 		colorStyle = Random.Range (1, 14);
 		currentPlayer = PlayerPrefs.GetInt ("CurrentPlayer");
 
@@ -127,6 +112,18 @@ public class GameControl : MonoBehaviour {
 		scoreLabel = null;
 		roundRunning = true;
 		enemyTimer = 0;
+	}
+
+	// A round's counters back to their start; one hit on the crystal ends the round.
+	static void ClearRound () {
+		crystalHP = 1;
+		score = 0;
+		getDiamond = 0;
+		getTrophy = 0;
+		tapCount = 0;
+		PlayerCombo.combo = 0;
+		noDiamond = false;
+		allMinionIsDead = false;
 	}
 
 	/// <summary>
