@@ -69,5 +69,7 @@ public static class Program
 		Host.SetMouse(Camera.main.WorldToScreenPoint(target.position));
 		GameObject button = GameObject.Find("/UI Root/UI Game(Clone)/Attack");
 		if (button != null) UICamera.Press(button, true);
+		// The character's skill too, whenever its cooldown lets it take the click.
+		foreach (PlayerSkill skill in UnityEngine.Object.FindObjectsOfType<PlayerSkill>()) UICamera.Click(skill.gameObject);
 	}
 }

@@ -114,7 +114,17 @@ public static class Scenes
 			GameObject player = Body("Player/Player0" + i, "Player0" + i, "Player", 0.1f);
 			player.transform.position = new Vector3(0, -1.5f, 0);
 			player.AddComponent<PlayerControl>();
+			// The entrance: rises from below the screen; the body takes hits once it has arrived.
+			player.GetComponent<CircleCollider2D>().enabled = false;
+			player.AddComponent<TweenPosition>().from = new Vector3(0, -6, 0);
+			player.GetComponent<TweenPosition>().to = player.transform.position;
+			PlayerDebut debut = player.AddComponent<PlayerDebut>();
+			debut.debutParticle01 = Make("Debut 1", player);
+			debut.debutParticle02 = Make("Debut 2", player, null, false);
+			Make("Sword", player).AddComponent<Sword>();
 		}
+		for (int i = 1; i <= 3; i++) Effect("Player/Skill/ComboLv" + i, null, 5);
+		for (int i = 2; i <= 6; i++) Effect("Player/Skill/Skill0" + i, "SkillDestroy", 1);
 
 		Body("Enemy/Minion01", "Minion01", "Enemy", 0.25f).AddComponent<MinionAI01>();
 		MinionAI02 dasher = Body("Enemy/Minion02", "Minion02", "Enemy", 0.25f).AddComponent<MinionAI02>();
@@ -176,11 +186,13 @@ public static class Scenes
 		GameObject got = Host.NewPrefab("Item/Get Diamond", "Get Diamond");
 		got.AddComponent<UILabel>();
 		got.AddComponent<DiamondLabel>();
+		got.AddComponent<AutoDestroyObj>().setTime = 1;
 		foreach (string rune in new[] { "RuneLaser", "RuneElectric", "RuneSword", "RuneShield" })
 		{
 			GameObject pickup = Host.NewPrefab("Item/" + rune, rune);
 			pickup.AddComponent<BoxCollider2D>().enabled = false;
 			pickup.AddComponent<Tech>().path = "Player/Skill/" + rune;
+			Effect("Player/Skill/" + rune, "SkillDamage", 1);
 		}
 
 		GameObject title = Host.NewPrefab("Others/Title Random", "Title Random");
@@ -196,15 +208,77 @@ public static class Scenes
 		ui.AddComponent<InstantiateNguiSet>();
 		ui.AddComponent<RestartCleaner>();
 		Make("Score", ui).AddComponent<UILabel>();
-		Make("Skill Ice Demon bg", Make("Skill Ice Demon", ui)).AddComponent<UISprite>();
 		Button<ButtonAttack>("Attack", ui);
+		// The skill panel: UISkillEnable shows the current character's part.
+		UISkillEnable skills = ui.AddComponent<UISkillEnable>();
+		skills.noSkill = Make("No Skill", ui, null, false);
+		skills.skill03 = Make("Skill Ice Demon", ui, null, false);
+		Make("Skill Ice Demon bg", skills.skill03).AddComponent<UISprite>();
+		skills.skill02 = SkillButton(ui, 2);
+		skills.skill04 = SkillButton(ui, 4);
+		skills.skill05 = SkillButton(ui, 5);
+		skills.skill06 = SkillButton(ui, 6);
 
 		GameObject over = Host.NewPrefab("Others/UI GameOver", "UI GameOver");
 		over.AddComponent<InstantiateNguiSet>();
 		Label<DiamondTotal>("Diamonds", over);
 		Label<HighestScore>("Best", over);
-		Button<DoStartGame>("Restart", over);
+		Button<DoStartGame>("Restart", over).gameObject.AddComponent<ClickDestroy>().target = over;
 		Button<DoBackToMain>("Menu", over);
+
+		GameObject pause = Host.NewPrefab("Others/UI Pause", "UI Pause");
+		pause.AddComponent<InstantiateNguiSet>();
+		Button<UIPause>("Resume", pause).gameObject.AddComponent<ClickDestroy>().target = pause;
+
+		// Boss 3's fire and ice: five parts shown one by one.
+		foreach (string path in new[] { "Particle/Enemy/Boss03/Boss03AttackFire", "Particle/Enemy/Boss03/Boss03AttackIce" })
+		{
+			Boss03Attack attack = Host.NewPrefab(path, path.Substring(path.LastIndexOf('/') + 1)).AddComponent<Boss03Attack>();
+			attack.obj01 = Make("1", attack.gameObject, null, false);
+			attack.obj02 = Make("2", attack.gameObject, null, false);
+			attack.obj03 = Make("3", attack.gameObject, null, false);
+			attack.obj04 = Make("4", attack.gameObject, null, false);
+			attack.obj05 = Make("5", attack.gameObject, null, false);
+			attack.setStandby = 1;
+			attack.setInterval = 0.5f;
+			attack.setEndTime = 2;
+		}
+		// Boss 4's gun, then its lasers: a half of the field, or a quarter of it.
+		Effect("Particle/Enemy/Boss04/Boss04Gun", null, 8);
+		foreach (string side in new[] { "Left", "Right", "LeftUp", "LeftDown", "RightUp", "RightDown" })
+		{
+			GameObject laser = Make("Laser", Effect("Particle/Enemy/Boss04/Boss04" + side, null, 2));
+			float y = side.EndsWith("Up") ? 2.5f : side.EndsWith("Down") ? -2.5f : 0;
+			laser.transform.position = new Vector3(side.StartsWith("Left") ? -1.4f : 1.4f, y, 0);
+			laser.AddComponent<BoxCollider2D>().size = new Vector2(2.8f, y == 0 ? 10 : 5);
+			laser.AddComponent<Boss04Laser>();
+		}
+	}
+
+	// An effect that removes itself after setTime; with a tag, a trigger over the whole field that the enemies react to.
+	static GameObject Effect(string path, string tag, float setTime)
+	{
+		GameObject go = Host.NewPrefab(path, path.Substring(path.LastIndexOf('/') + 1));
+		if (tag != null)
+		{
+			go.tag = tag;
+			go.AddComponent<CircleCollider2D>().radius = 6;
+		}
+		go.AddComponent<AutoDestroyObj>().setTime = setTime;
+		return go;
+	}
+
+	// A character's skill button, shown by UISkillEnable.
+	static GameObject SkillButton(GameObject ui, int player)
+	{
+		PlayerSkill skill = Button<PlayerSkill>("Skill0" + player, ui);
+		skill.setPlayerNumber = player;
+		skill.path = "Player/Skill/Skill0" + player;
+		ClickSkillAudio audio = skill.gameObject.AddComponent<ClickSkillAudio>();
+		audio.shakeNumber = 3;
+		audio.soundEffectNumber = 7;
+		skill.gameObject.SetActive(false);
+		return skill.gameObject;
 	}
 
 	// The boss's protected area: pushes the player out, starts hidden until ClearArea shows it.

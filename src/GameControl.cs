@@ -38,7 +38,8 @@ public class GameControl : MonoBehaviour {
 	private bool resultsPending;
 	private int currentPlayer;
 	private UILabel scoreLabel;
-	private float minuteTimer;
+	// Static, so the seconds towards the next minute outlive the menu's scene reload.
+	private static float minuteTimer;
 
 	/// <summary>
 	/// Runs before any Start of the scene, so nothing sees a round left over from the last scene.
@@ -99,6 +100,9 @@ public class GameControl : MonoBehaviour {
 
 	void StartRound () {
 		doStartGame = false;
+		// A Restart tapped before the 1 s save keeps the ended round's results, as the Menu path does.
+		if (resultsPending)
+			SaveResults ();
 		ClearRound ();
 		colorStyle = Random.Range (1, 14);
 		currentPlayer = PlayerPrefs.GetInt ("CurrentPlayer");

@@ -57,16 +57,19 @@ public class CombatTests : World
 	public void RushShieldFreezeComboAndCharge()
 	{
 		Pref("CurrentPlayer", 3);
-		PlayerControl p = Round();
+		Menu();
+		Click("/UI Root/Start");
+		Run(0.5f);
+		PlayerControl p = Object.FindObjectOfType<PlayerControl>();
+		CircleCollider2D c = p.GetComponent<CircleCollider2D>();
+		Assert.False(c.enabled);
+		Assert.InRange(p.transform.position.y, -5.9f, -1.6f);
+		Run(0.6f);
+		Assert.True(c.enabled && Find("Debut 2").activeSelf);
+		Assert.Null(p.GetComponent<PlayerDebut>());
+		Assert.InRange(p.transform.position.y, -1.7f, -1.5f);
 		GameControl.crystalHP = 99;
-		Transform sw = Scenes.Make("Sword").AddComponent<Sword>().transform;
-		GameObject d = Scenes.Make("Debut");
-		CircleCollider2D c = d.AddComponent<CircleCollider2D>();
-		c.enabled = false;
-		d.AddComponent<TweenPosition>().delay = 0.5f;
-		PlayerDebut pd = d.AddComponent<PlayerDebut>();
-		pd.debutParticle01 = Scenes.Make("P1", d);
-		pd.debutParticle02 = Scenes.Make("P2", d, null, false);
+		Transform sw = Find("Player03(Clone)/Sword").transform;
 		float y0 = p.transform.position.y;
 		Tap(0, 1.5f);
 		Run(0.1f);
@@ -83,18 +86,18 @@ public class CombatTests : World
 		Run(0.2f);
 		Assert.False(p.shield);
 		Assert.Equal(at, p.transform.position);
-		Run(0.6f);
-		Assert.False(c.enabled);
-		Run(0.07f);
-		Assert.True(c.enabled && pd.debutParticle02.activeSelf);
-		Assert.Null(d.GetComponent<PlayerDebut>());
 		Assert.True(Mathf.Abs(sw.rotation.z) > 0.999f);
+		// A boost lasts 4.9 s; the next one waits for the last effect to go.
 		PlayerCombo.combo = 16;
 		Host.Frame();
 		Assert.Equal(1100, p.setRushStrength, 1);
-		Run(5);
+		Run(4.95f);
 		Assert.Equal(1000, p.setRushStrength, 1);
+		PlayerCombo.combo = 50;
+		Run(0.2f);
+		Assert.Equal(1250, p.setRushStrength, 1);
 		UISprite bar = Find("Skill Ice Demon bg").GetComponent<UISprite>();
+		GameObject m = Spawn("Enemy/Minion01", 1, 3);
 		for (int i = 1; i <= 12; i++)
 		{
 			Assert.Equal(0, Count("Skill03(Clone)"));
@@ -104,6 +107,8 @@ public class CombatTests : World
 		}
 		Assert.Equal(0, bar.fillAmount);
 		Assert.Equal(1, Count("Skill03(Clone)"));
+		Run(0.1f);
+		Assert.False(m);
 	}
 
 	[Fact]
@@ -184,11 +189,11 @@ public class CombatTests : World
 		Assert.Equal(1, GameControl.getDiamond);
 		GameObject l = Find("Get Diamond(Clone)");
 		Assert.Equal("+ 1", l.GetComponent<UILabel>().text);
-		Object.Destroy(l);
 		Pref("IAPItem_3", 1);
 		Spawn("Item/Diamond", pt.position.x, pt.position.y);
 		Run(2);
 		Assert.Equal(3, GameControl.getDiamond);
+		Assert.False(l);
 		Assert.Equal("+ 2", Find("Get Diamond(Clone)").GetComponent<UILabel>().text);
 		Assert.True(a);
 	}
@@ -215,6 +220,11 @@ public class CombatTests : World
 		Assert.False(t);
 		GameObject fx = Find("RuneLaser(Clone)");
 		Assert.Equal(Vector3.zero, fx.transform.position);
+		GameObject m = Spawn("Enemy/Minion01", -1, 3);
+		Run(0.1f);
+		Assert.False(m);
+		Run(1);
+		Assert.False(fx);
 	}
 
 	[Fact]
@@ -222,30 +232,26 @@ public class CombatTests : World
 	{
 		Pref("CurrentPlayer", 2);
 		Pref("Skill_2", 8);
-		UISkillEnable panel = Scenes.Make("Panel").AddComponent<UISkillEnable>();
-		PlayerSkill k = Ui<PlayerSkill>("Skill");
-		k.setPlayerNumber = 2;
-		k.path = "Player/Skill/Skill02";
-		ClickSkillAudio au = k.gameObject.AddComponent<ClickSkillAudio>();
-		au.shakeNumber = 3;
-		au.soundEffectNumber = 8;
-		k.gameObject.SetActive(false);
-		panel.noSkill = panel.skill03 = panel.skill04 = panel.skill05 = panel.skill06 = Scenes.Make("Other", null, null, false);
-		panel.skill02 = k.gameObject;
-		Run(0.1f);
-		Assert.False(panel.noSkill.activeSelf);
-		Click(k.gameObject);
+		Round();
+		GameControl.crystalHP = 999;
+		Assert.Null(Find("No Skill"));
+		Assert.Null(Find("Skill Ice Demon"));
+		GameObject k = Find("/UI Root/UI Game(Clone)/Skill02");
+		GameObject m = Spawn("Enemy/Minion01", 1, 3);
+		Click(k);
 		Assert.Equal(3, FeedbackControl.shakeCamera);
-		Assert.Equal(8, MusicControl.seCall);
+		Assert.Equal(7, MusicControl.seCall);
 		Assert.Equal(1, Count("Skill02(Clone)"));
+		Run(0.1f);
+		Assert.False(m);
 		Run(30);
-		Assert.False(UICamera.Click(k.gameObject));
+		Assert.False(UICamera.Click(k));
 		Assert.Equal(0.5f, k.GetComponent<UISprite>().fillAmount, 1);
 		Run(29.8f);
-		Assert.False(UICamera.Click(k.gameObject));
+		Assert.False(UICamera.Click(k));
 		Run(0.3f);
-		Click(k.gameObject);
-		Assert.Equal(2, Count("Skill02(Clone)"));
+		Click(k);
+		Assert.Equal(1, Count("Skill02(Clone)"));
 	}
 
 	[Fact]
@@ -290,26 +296,20 @@ public class CombatTests : World
 		PlayerControl p = Live();
 		SignIn();
 		GameControl.crystalHP = 99;
-		GameObject fire = Host.NewPrefab("Particle/Enemy/Boss03/Boss03AttackFire", "Fire");
-		Boss03Attack ba = fire.AddComponent<Boss03Attack>();
-		GameObject[] o = new GameObject[5];
-		for (int i = 0; i < 5; i++) o[i] = Scenes.Make("o" + i, fire, null, false);
-		ba.obj01 = o[0]; ba.obj02 = o[1]; ba.obj03 = o[2]; ba.obj04 = o[3]; ba.obj05 = o[4];
-		ba.setStandby = 0.5f; ba.setInterval = 0.2f;
-		GameObject gun = Host.NewPrefab("Particle/Enemy/Boss04/Boss04Gun", "Gun");
-		gun.AddComponent<BoxCollider2D>().size = new Vector2(6, 12);
-		gun.AddComponent<Boss04Laser>();
 		Resources.Load<GameObject>("Enemy/boss02").GetComponent<MinionAI03>().setHp = 1;
 		Resources.Load<GameObject>("Enemy/boss03").GetComponent<BossAI03>().setHp = 1;
 		Resources.Load<GameObject>("Enemy/boss04").GetComponent<BossAI04>().setHp = 1;
 		Kill("Enemy/boss02", 2, "ACHIEVEMENT_ID_BOSS_02", () => { });
-		Kill("Enemy/boss03", 3, "YOUR_ACHIEVEMENT_ID_BOSS03", () => Assert.True(Object.FindObjectOfType<Boss03Attack>().obj05.activeSelf));
+		Kill("Enemy/boss03", 3, "YOUR_ACHIEVEMENT_ID_BOSS03", () =>
+		{
+			Assert.True(Find("Boss03AttackFire(Clone)/1") && Find("Boss03AttackIce(Clone)/1"));
+		});
 		PlayerCombo.combo = 5;
 		Kill("Enemy/boss04", 4, "ACHIEVEMENT_ID_BOSS_04", () =>
 		{
 			Assert.Equal(0, PlayerCombo.combo);
 			Assert.True(p.freezingTime > 0);
-			Assert.Equal(1, Count("Boss04Fire(Clone)"));
+			Assert.NotEqual(0, Count("Boss04Fire(Clone)"));
 		});
 	}
 

@@ -49,12 +49,20 @@ public class MenuTests : World
 		Assert.StartsWith("107,80;80,2;", Cloud());
 		Run(1f);
 		Assert.Equal("80", Text("/UI Root/UI GameOver(Clone)/Best"));
-		// A worse round, restarted from the results screen, lowers nothing.
+		// Restart removes the results screen; tapped at once, it still keeps the ended round's results.
 		Click("/UI Root/UI GameOver(Clone)/Restart");
 		Run(0.1f);
+		Assert.Null(Find("UI GameOver(Clone)"));
+		GameControl.score = 90; GameControl.getDiamond = 3; GameControl.crystalHP = 0;
+		Run(0.1f);
+		Click("/UI Root/UI GameOver(Clone)/Restart");
+		Run(1.2f);
+		Assert.Equal(new[] { 110, 90, 90, 2 }, new[] { Pref("CurrentDiamond"), Pref("HighestScore"), Pref("Score_1"), Pref("PlayerTrophy_1") });
+		Assert.Equal(90, PlayGamesPlatform.scores["YOUR_LEADERBOARD_ID"]);
+		// A worse round lowers nothing.
 		GameControl.score = 10; GameControl.crystalHP = 0;
 		Run(1.2f);
-		Assert.Equal(new[] { 107, 80, 80, 2 }, new[] { Pref("CurrentDiamond"), Pref("HighestScore"), Pref("Score_1"), Pref("PlayerTrophy_1") });
+		Assert.Equal(new[] { 110, 90, 90, 2 }, new[] { Pref("CurrentDiamond"), Pref("HighestScore"), Pref("Score_1"), Pref("PlayerTrophy_1") });
 	}
 
 	[Fact]
@@ -80,7 +88,7 @@ public class MenuTests : World
 	[Fact]
 	public void FeedbackSettles()
 	{
-		Round();
+		Menu();
 		Time.timeScale = 0.25f;
 		Run(1.1f);
 		Assert.Equal(0.25f, Time.timeScale);
@@ -202,6 +210,27 @@ public class MenuTests : World
 		Click(yes.gameObject);
 		Run(0.05f);
 		Assert.Equal(new[] { 50, 1 }, new[] { Pref("CurrentDiamond"), Pref("Skill_2") });
+		// The tabs pick a character; an owned one with 750 diamonds can be upgraded and becomes current.
+		Pref("GetPlayer_3", 1); Pref("Score_3", 40); Pref("PlayerTrophy_3", 2); Pref("Skill_5", 8); Pref("CurrentDiamond", 750);
+		page = Page();
+		void Pick(int num)
+		{
+			UIGuardianButton tab = Ui<UIGuardianButton>("Tab");
+			tab.uiGuardian = page; tab.num = num;
+			Click(tab.gameObject);
+			Run(0.05f);
+		}
+		Pick(3);
+		Assert.True(page.introductionLabel03.activeSelf && page.player03.activeSelf && page.trophy02.activeSelf);
+		Assert.Equal(new[] { "40", "Lv. 1" }, new[] { page.scoreLabel.text, page.uiSkillLevel.text });
+		Assert.True(page.uiSkillLevelButtonTrigger.enabled);
+		Pick(5);
+		Assert.True(page.introductionLabel05.activeSelf && page.noTrophy.activeSelf && !page.introductionLabel03.activeSelf);
+		Assert.Equal(new[] { "0", "Lv. Max" }, new[] { page.scoreLabel.text, page.uiSkillLevel.text });
+		Assert.False(page.uiSkillLevelButtonTrigger.enabled);
+		Pick(3);
+		Click(yes.gameObject);
+		Assert.Equal(new[] { 0, 1, 3 }, new[] { Pref("CurrentDiamond"), Pref("Skill_3"), Pref("CurrentPlayer") });
 		CallSkillPanel call = Ui<CallSkillPanel>("Skill");
 		Click(call.gameObject);
 		Assert.Null(Find("UI Check Player Skill(Clone)"));
@@ -278,6 +307,9 @@ public class MenuTests : World
 	[Fact]
 	public void GiftAndAdsTimers()
 	{
+		// The seconds towards a minute count on across a return to the menu.
+		Menu();
+		Run(40);
 		Menu();
 		GameControl gc = Find("Main Camera").GetComponent<GameControl>();
 		gc.setGiftMinFrequency = 2; gc.setAdsMinFrequency = 1;
@@ -290,7 +322,7 @@ public class MenuTests : World
 		Assert.False(free);
 		Assert.Equal("2 min", left.GetComponent<UILabel>().text);
 		Assert.False(UICamera.Click(gift.gameObject));
-		Run(60);
+		Run(19.5f);
 		Assert.Equal("1 min", left.GetComponent<UILabel>().text);
 		Assert.True(GameControl.rewardedAdsUnlock);
 		free = Ui<GetFreeButton>("Free");

@@ -204,17 +204,31 @@ public class ServiceTests : World
 	[Fact]
 	public void BackgroundPausesOnlyARunningRound()
 	{
-		Host.NewPrefab("Others/UI Pause", "UI Pause");
 		Menu();
 		Host.ApplicationPause(true);
 		Run(0.05f);
 		Assert.Equal(0, Count("UI Pause(Clone)"));
 		Round();
+		GameObject m = Spawn("Enemy/Minion01", 2, 4);
 		Host.ApplicationPause(true);
 		Host.ApplicationPause(false);
 		Host.ApplicationPause(true);
 		Run(0.05f);
 		Assert.Equal(1, Count("UI Pause(Clone)"));
+		// The timer, the enemies and the music stand still until Resume.
+		int timer = GameControl.enemyTimer;
+		Vector3 at = m.transform.position;
+		AudioSource bgm = Object.FindObjectOfType<MusicControl>().bgmAudioSource;
+		Run(3);
+		Assert.Equal(timer, GameControl.enemyTimer);
+		Assert.Equal(at, m.transform.position);
+		Assert.False(bgm.isPlaying);
+		Click("/UI Root/UI Pause(Clone)/Resume");
+		Run(0.5f);
+		Assert.Null(Find("UI Pause(Clone)"));
+		Assert.True(GameControl.enemyTimer > timer);
+		Assert.NotEqual(at, m.transform.position);
+		Assert.True(bgm.isPlaying);
 	}
 
 	[Fact]

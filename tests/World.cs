@@ -24,6 +24,7 @@ public abstract class World
 		FeedbackControl.scoreFeedback = false;
 		AndroidBackButton.backButtonLock = false;
 		GameControl.enemyTimer = -1;
+		typeof(GameControl).GetField("minuteTimer", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0f);
 		Random.InitState(7);
 		Scenes.Install();
 	}
@@ -47,12 +48,12 @@ public abstract class World
 		Run(0.1f);
 	}
 
-	// A round started from the menu's button; returns the player.
+	// A round started from the menu's button, past the player's entrance; returns the player.
 	protected static PlayerControl Round()
 	{
 		Menu();
 		Click("/UI Root/Start");
-		Run(0.1f);
+		Run(1.1f);
 		return Object.FindObjectOfType<PlayerControl>();
 	}
 
