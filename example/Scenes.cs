@@ -116,8 +116,9 @@ public static class Scenes
 			player.AddComponent<PlayerControl>();
 			// The entrance: rises from below the screen; the body takes hits once it has arrived.
 			player.GetComponent<CircleCollider2D>().enabled = false;
-			player.AddComponent<TweenPosition>().from = new Vector3(0, -6, 0);
-			player.GetComponent<TweenPosition>().to = player.transform.position;
+			TweenPosition entrance = player.AddComponent<TweenPosition>();
+			entrance.from = new Vector3(0, -6, 0);
+			entrance.to = player.transform.position;
 			PlayerDebut debut = player.AddComponent<PlayerDebut>();
 			debut.debutParticle01 = Make("Debut 1", player);
 			debut.debutParticle02 = Make("Debut 2", player, null, false);
@@ -231,9 +232,9 @@ public static class Scenes
 		Button<UIPause>("Resume", pause).gameObject.AddComponent<ClickDestroy>().target = pause;
 
 		// Boss 3's fire and ice: five parts shown one by one.
-		foreach (string path in new[] { "Particle/Enemy/Boss03/Boss03AttackFire", "Particle/Enemy/Boss03/Boss03AttackIce" })
+		foreach (string name in new[] { "Boss03AttackFire", "Boss03AttackIce" })
 		{
-			Boss03Attack attack = Host.NewPrefab(path, path.Substring(path.LastIndexOf('/') + 1)).AddComponent<Boss03Attack>();
+			Boss03Attack attack = Host.NewPrefab("Particle/Enemy/Boss03/" + name, name).AddComponent<Boss03Attack>();
 			attack.obj01 = Make("1", attack.gameObject, null, false);
 			attack.obj02 = Make("2", attack.gameObject, null, false);
 			attack.obj03 = Make("3", attack.gameObject, null, false);
