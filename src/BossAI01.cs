@@ -27,6 +27,8 @@ public class BossAI01 : MonoBehaviour {
 	GameObject attackTemp03;
 	GameObject attackTemp04;
 	GameObject attackTemp05;
+	//攻撃エフェクトの移動先（生成時に決定）
+	Vector2 target01, target02, target03, target04, target05;
 
 	//ダイヤモンド報酬数
 	public int diamondReward;
@@ -175,8 +177,9 @@ public class BossAI01 : MonoBehaviour {
 			// never more than five at a time.
 			if(attackTemp01 == null){
 			attackTemp01 = Instantiate (attack, transform.position, Quaternion.identity) as GameObject;
+			target01 = new Vector2 (Random.Range (-2.4f, 2.4f), Random.Range (0.5f, 3.0f));
 			}
-			attackTemp01.transform.position = new Vector2 (Mathf.Lerp (transform.position.x, Random.Range (-2.4f, 2.4f), (timer - 1) * 4), Mathf.Lerp (transform.position.y, Random.Range (0.5f, 3.0f), (timer - 1) * 4));
+			attackTemp01.transform.position = new Vector2 (Mathf.Lerp (transform.position.x, target01.x, (timer - 1) * 4), Mathf.Lerp (transform.position.y, target01.y, (timer - 1) * 4));
 
 			//攻撃中はカメラ振動
 			if (!IsInvoking ("Shake")) {
@@ -188,30 +191,34 @@ public class BossAI01 : MonoBehaviour {
 
 			if(attackTemp02 == null){
 			attackTemp02 = Instantiate (attack, transform.position, Quaternion.identity) as GameObject;
+			target02 = new Vector2 (Random.Range (-2.4f, 2.4f), Random.Range (0.5f, 3.0f));
 			}
-			attackTemp02.transform.position = new Vector2 (Mathf.Lerp (transform.position.x, Random.Range (-2.4f, 2.4f), (timer - 1.25f) * 4), Mathf.Lerp (transform.position.y, Random.Range (0.5f, 3.0f), (timer - 1.25f) * 4));
+			attackTemp02.transform.position = new Vector2 (Mathf.Lerp (transform.position.x, target02.x, (timer - 1.25f) * 4), Mathf.Lerp (transform.position.y, target02.y, (timer - 1.25f) * 4));
 		}
 		if (timer >= 1.5 && Time.timeScale != 0) {
 
 			if(attackTemp03 == null){
 			attackTemp03 = Instantiate (attack, transform.position, Quaternion.identity) as GameObject;
+			target03 = new Vector2 (Random.Range (-2.4f, 2.4f), Random.Range (0.5f, 3.0f));
 			}
-			attackTemp03.transform.position = new Vector2 (Mathf.Lerp (transform.position.x, Random.Range (-2.4f, 2.4f), (timer - 1.5f) * 4), Mathf.Lerp (transform.position.y, Random.Range (0.5f, 3.0f), (timer - 1.5f) * 4));
+			attackTemp03.transform.position = new Vector2 (Mathf.Lerp (transform.position.x, target03.x, (timer - 1.5f) * 4), Mathf.Lerp (transform.position.y, target03.y, (timer - 1.5f) * 4));
 		}
 
 		if (timer >= 1.75 && Time.timeScale != 0) {
 
 			if(attackTemp04 == null){
 			attackTemp04 = Instantiate (attack, transform.position, Quaternion.identity) as GameObject;
+			target04 = new Vector2 (Random.Range (-2.4f, 2.4f), Random.Range (0.5f, 3.0f));
 			}
-			attackTemp04.transform.position = new Vector2 (Mathf.Lerp (transform.position.x, Random.Range (-2.4f, 2.4f), (timer - 1.75f) * 4), Mathf.Lerp (transform.position.y, Random.Range (0.5f, 3.0f), (timer - 1.75f) * 4));
+			attackTemp04.transform.position = new Vector2 (Mathf.Lerp (transform.position.x, target04.x, (timer - 1.75f) * 4), Mathf.Lerp (transform.position.y, target04.y, (timer - 1.75f) * 4));
 		}
 		if (timer >= 2 && Time.timeScale != 0) {
 
 			if(attackTemp05 == null){
 			attackTemp05 = Instantiate (attack, transform.position, Quaternion.identity) as GameObject;
+			target05 = new Vector2 (Random.Range (-2.4f, 2.4f), Random.Range (0.5f, 3.0f));
 			}
-			attackTemp05.transform.position = new Vector2 (Mathf.Lerp (transform.position.x, Random.Range (-2.4f, 2.4f), (timer - 2f) * 4), Mathf.Lerp (transform.position.y, Random.Range (0.5f, 3.0f), (timer - 2) * 4));
+			attackTemp05.transform.position = new Vector2 (Mathf.Lerp (transform.position.x, target05.x, (timer - 2f) * 4), Mathf.Lerp (transform.position.y, target05.y, (timer - 2) * 4));
 		}
 	}
 

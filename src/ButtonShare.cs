@@ -1,8 +1,12 @@
 using UnityEngine;
+using System.Collections;
 
 public class ButtonShare : MonoBehaviour {
 
-	void OnClick () {
+	IEnumerator OnClick () {
+
+		// The screen can only be read once the frame has been drawn.
+		yield return new WaitForEndOfFrame ();
 
 		int w = Screen.width, h = Screen.height;
 

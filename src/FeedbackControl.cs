@@ -43,7 +43,8 @@ public class FeedbackControl : MonoBehaviour
         }
 
         // Snaps the camera back to its rest position 0.3 s after it leaves it, in case a shake
-        // does not end exactly there.
+        // does not end exactly there. Back at rest, the timer starts over unless a slow-down is
+        // counting on it.
         if (transform.position != new Vector3(0, 0, -10))
         {
             timer += Time.deltaTime;
@@ -53,13 +54,18 @@ public class FeedbackControl : MonoBehaviour
                 transform.position = new Vector3(0, 0, -10);
             }
         }
+        else if (Time.timeScale == 1)
+        {
+            timer = 0;
+        }
 
         if (scoreFeedback)
         {
             scoreFeedback = false;
             scoreTransform.DOShakeScale(0.15f, 2, 5, 90);
-            // Brings the scale back to 1 so the pulse does not leave the score enlarged.
-            scoreTransform.DOScale(new Vector3(1, 1, 1), 0.15f);
+            // Once the shake is over, brings the scale back to 1 so the pulse does not leave the
+            // score enlarged.
+            scoreTransform.DOScale(new Vector3(1, 1, 1), 0.15f).SetDelay(0.15f);
         }
 
         // A slow-down lasts about 0.3 s. It shares its timer with the camera reset above, so when

@@ -58,9 +58,7 @@ public class MinionAI03 : MonoBehaviour {
 		//Check Hp
 		if(setHp <= 0){
 			Dead();
-		}
-
-		if(GameControl.allMinionIsDead){
+		}else if(GameControl.allMinionIsDead){
 			Dead();
 		}
 

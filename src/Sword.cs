@@ -12,8 +12,8 @@ public class Sword : MonoBehaviour {
 
 	void Update ()
 	{
-        // Turns the sword toward the last rush direction; the 90 degree offset suits a sprite
+        // Turns the sword toward the last rush direction; the -90 degree offset suits a sprite
         // drawn pointing up.
-        transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.Euler (0, 0, 90 + Mathf.Atan2 (player.rushDirection.y, player.rushDirection.x) * 180 / Mathf.PI), turnSpeed * Time.deltaTime);
+        transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.Euler (0, 0, Mathf.Atan2 (player.rushDirection.y, player.rushDirection.x) * 180 / Mathf.PI - 90), turnSpeed * Time.deltaTime);
 	}
 }

@@ -86,7 +86,7 @@ public class CombatTests : World
 		Run(0.2f);
 		Assert.False(p.shield);
 		Assert.Equal(at, p.transform.position);
-		Assert.True(Mathf.Abs(sw.rotation.z) > 0.999f);
+		Assert.True(Mathf.Abs(sw.rotation.w) > 0.999f);
 		// A boost lasts 4.9 s; the next one waits for the last effect to go.
 		PlayerCombo.combo = 16;
 		Host.Frame();
@@ -153,6 +153,11 @@ public class CombatTests : World
 		Assert.Equal(3, p.freezingTime);
 		Assert.False(b.protectedArea.activeSelf);
 		Run(2);
+		// An attack clone stays where it went.
+		Transform arrow = Find("Boss01Attack(Clone)").transform;
+		Vector3 at = arrow.position;
+		Host.Frame();
+		Assert.Equal(at, arrow.position);
 		Hit(0, 4.3f);
 		Run(0.25f);
 		Assert.Equal(3, b.setHp);

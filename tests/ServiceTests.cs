@@ -237,6 +237,8 @@ public class ServiceTests : World
 		CallUrl u = Ui<CallUrl>("U");
 		u.url = "https://example.com/x";
 		Click(Ui<ButtonShare>("S").gameObject);
+		Host.Frame();
+		Assert.DoesNotContain(Host.logs, l => l.Contains("ReadPixels"));
 		Click(u.gameObject);
 		AndroidShare s = Assert.Single(AndroidSocialGate.shares);
 		Assert.Equal(720, s.width);

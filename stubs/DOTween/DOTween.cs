@@ -10,6 +10,7 @@ namespace DG.Tweening {
 		internal Transform target;
 		internal float duration;
 		internal float elapsed;
+		internal float delay;
 
 		// Sets the value for progress t (0..1).
 		internal virtual void Apply (float t) { }
@@ -64,6 +65,12 @@ namespace DG.Tweening {
 			return Shake (t, false, duration, strength, vibrato, randomness, snapping);
 		}
 
+		// The tween waits this long before it starts (and takes its start value).
+		public static T SetDelay<T> (this T tw, float delay) where T : Tween {
+			tw.delay = delay;
+			return tw;
+		}
+
 		public static Tweener DOScale (this Transform t, Vector3 endValue, float duration) {
 			ScaleTweener tw = new ScaleTweener { target = t, duration = duration, to = endValue };
 			DOTween.Add (tw);
@@ -116,7 +123,9 @@ namespace DG.Tweening {
 					continue;
 				}
 				tw.elapsed += dt;
-				float t = tw.duration <= 0 ? 1f : Math.Min (1f, tw.elapsed / tw.duration);
+				if (tw.elapsed < tw.delay)
+					continue;
+				float t = tw.duration <= 0 ? 1f : Math.Min (1f, (tw.elapsed - tw.delay) / tw.duration);
 				tw.Apply (t);
 				if (t >= 1f)
 					tweens.Remove (tw);

@@ -220,7 +220,12 @@ namespace UnityEngine
 	{
 		public bool applied;
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { this.width = width; this.height = height; }
-		public void ReadPixels(Rect source, int x, int y) { applied = false; }
+		// The screen can be read only while the frame is drawn (end-of-frame coroutines); else Unity logs an error.
+		public void ReadPixels(Rect source, int x, int y)
+		{
+			if (!Host.drawing) Debug.LogError("ReadPixels called outside the drawing frame");
+			applied = false;
+		}
 		public void Apply() { applied = true; }
 	}
 }

@@ -22,6 +22,7 @@ namespace UnityEngine
 		public static readonly List<string> logs = new List<string>();
 		public static readonly List<string> exceptions = new List<string>();
 		public static bool quit;
+		internal static bool drawing;
 
 		internal static readonly List<GameObject> live = new List<GameObject>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
@@ -69,7 +70,9 @@ namespace UnityEngine
 			ForEachBehaviour(b => Call(b, "Update", null));
 			RunInvokes();
 			RunCoroutines(false);
+			drawing = true;
 			RunCoroutines(true);
+			drawing = false;
 			FlushDestroyed();
 			RunLoads();
 			Input.EndFrame();
