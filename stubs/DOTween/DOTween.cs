@@ -52,7 +52,7 @@ namespace DG.Tweening {
 				started = true;
 				from = target.localScale;
 			}
-			target.localScale = t >= 1f ? to : from + (to - from) * t;
+			target.localScale = t >= 1f ? to : Vector3.Lerp (from, to, t);
 		}
 	}
 

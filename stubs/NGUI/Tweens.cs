@@ -19,7 +19,7 @@ public class TweenPosition : MonoBehaviour {
 		if (elapsed < delay)
 			return;
 		float t = duration <= 0 ? 1f : Math.Min (1f, (elapsed - delay) / duration);
-		transform.localPosition = from + (to - from) * t;
+		transform.localPosition = Vector3.Lerp (from, to, t);
 		if (t >= 1f)
 			enabled = false;
 	}
@@ -36,8 +36,7 @@ public class TweenColor : MonoBehaviour {
 		elapsed += Time.deltaTime;
 		float p = duration <= 0 ? 1f : (elapsed / duration) % 2f;
 		float t = p <= 1f ? p : 2f - p;
-		Color c = new Color (from.r + (to.r - from.r) * t, from.g + (to.g - from.g) * t,
-			from.b + (to.b - from.b) * t, from.a + (to.a - from.a) * t);
+		Color c = Color.Lerp (from, to, t);
 		UIWidget w = GetComponent<UIWidget> ();
 		if (w != null) {
 			w.color = c;

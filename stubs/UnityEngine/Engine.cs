@@ -105,7 +105,6 @@ namespace UnityEngine
 			return Values.TryGetValue(key, out v) ? v : defaultValue;
 		}
 		public static void SetString(string key, string value) { Values[key] = value; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteAll() { Values.Clear(); }
 
 		public static void Save()

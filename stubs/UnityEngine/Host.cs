@@ -128,11 +128,6 @@ namespace UnityEngine
 			prefabs[path] = go;
 			return go;
 		}
-		public static void RegisterPrefab(string path, Object prefab)
-		{
-			if (prefab is GameObject) MakePrefab((GameObject)prefab);
-			prefabs[path] = prefab;
-		}
 		internal static void MakePrefab(GameObject go)
 		{
 			go.live = false;
