@@ -1,7 +1,6 @@
 // The start: does the engine's part (scenes, prefabs, input, frames) and plays one round.
 // Usage: dotnet run --project example [game seconds, default 130: enough to reach the first boss]
 using System;
-using System.Reflection;
 using UnityEngine;
 using GooglePlayGames;
 

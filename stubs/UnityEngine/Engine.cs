@@ -50,7 +50,6 @@ namespace UnityEngine
 		internal string scene;
 		public bool isDone { get; internal set; }
 		public bool allowSceneActivation = true;
-		public float progress { get { return isDone ? 1 : 0.9f; } }
 	}
 
 	public static class Application
